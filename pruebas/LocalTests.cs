@@ -101,6 +101,7 @@ namespace Pruebas
             grupo[] grupos = bd.ObtenerGrupos();
             Assert.Equal(new int[] { clientes, vacia }, grupos.Select(g => g.getId()));
             Assert.Equal(new string[] { "Clientes (local) - 2", "Vacia (local) - 0" }, grupos.Select(g => g.ToString()));
+            Assert.All(grupos, g => Assert.True(g.getLocal()));
         }
 
         [Fact]

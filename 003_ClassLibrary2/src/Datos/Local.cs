@@ -194,13 +194,14 @@ namespace Datos
                     OdbcCommand count = connection.CreateCommand();
                     count.CommandText = "SELECT Count(Id) FROM a" + id + ";";
                     int registros = int.Parse(count.ExecuteScalar().ToString());
-                    grupos.Add(new grupo(id, registro, registros));
+                    grupos.Add(new grupo(id, registro, registros, true));
                 }
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex.Message);
                 }
             }
+            resultado.Close();
             return grupos.ToArray();
         }
         public string[] ObtenerRegistros(int id)
@@ -214,21 +215,28 @@ namespace Datos
             // The movil column index is found once, from the first row, and the name match is
             // case-sensitive. This works because trataCampo lowercases names. If no such column
             // exists, the index stays -1 and GetString throws to the caller. An empty table
-            // returns an empty array.
+            // returns an empty array. The reader is closed either way.
             int indiceMovil = -1;
-            while (resultado.Read())
+            try
             {
-                if (indiceMovil < 0)
+                while (resultado.Read())
                 {
-                    for (int i = 0; i < resultado.FieldCount; i++)
+                    if (indiceMovil < 0)
                     {
-                        if (resultado.GetName(i).Equals("movil"))
+                        for (int i = 0; i < resultado.FieldCount; i++)
                         {
-                            indiceMovil = i;
+                            if (resultado.GetName(i).Equals("movil"))
+                            {
+                                indiceMovil = i;
+                            }
                         }
                     }
+                    registros.Add(resultado.GetString(indiceMovil));
                 }
-                registros.Add(resultado.GetString(indiceMovil));
+            }
+            finally
+            {
+                resultado.Close();
             }
             return registros.ToArray();
         }

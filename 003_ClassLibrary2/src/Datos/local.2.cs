@@ -151,10 +151,11 @@ namespace Datos
                     cmdT.CommandText = comandotext1;
                     int countT = int.Parse(cmdT.ExecuteScalar().ToString());
 
-                    registros.Add(new grupo(idRegistro, nombreRegistro, countT));
+                    registros.Add(new grupo(idRegistro, nombreRegistro, countT, true));
                 }
                 catch (Exception e) { Console.WriteLine(e.Message); }
             }
+            reader.Close();
             return registros.ToArray();
         }
 
@@ -167,17 +168,22 @@ namespace Datos
             cmd.CommandText = "SELECT * FROM a"+ id + ";";
             OdbcDataReader reader = cmd.ExecuteReader();
             int idMovil = -1;
-            while (reader.Read())
+            try
             {
-                // The column is found once, on the first row, by exact name "movil", which matches
-                // because trataCampo lowers case. Errors here are not caught and reach the caller.
-                if (idMovil < 0)//Solo la primera vez
-                    for (int i = 0; i < reader.FieldCount; i++)
-                        if (reader.GetName(i).Equals("movil"))
-                            idMovil = i;
+                while (reader.Read())
+                {
+                    // The column is found once, on the first row, by exact name "movil", which matches
+                    // because trataCampo lowers case. Errors here reach the caller after the reader
+                    // is closed.
+                    if (idMovil < 0)//Solo la primera vez
+                        for (int i = 0; i < reader.FieldCount; i++)
+                            if (reader.GetName(i).Equals("movil"))
+                                idMovil = i;
 
-                list.Add(reader.GetString(idMovil));
+                    list.Add(reader.GetString(idMovil));
+                }
             }
+            finally { reader.Close(); }
             return list.ToArray();
         }
 
