@@ -73,6 +73,9 @@ namespace Pruebas
             Assert.Equal(2, bd.CrearRegistro("Dos", telefonos));
             bd.BorrarRegistro(1);
             Assert.Equal(3, bd.CrearRegistro("Tres", telefonos));
+            // Dos campos con el mismo nombre: CREATE TABLE falla, da 0 y no deja su fila en registros.
+            Assert.Equal(0, bd.CrearRegistro("Rota", new string[] { "movil", "Movil" }));
+            Assert.Equal(4, bd.CrearRegistro("Cuatro", telefonos));
 
             bd.AddRegistro(3, telefonos, new string[] { "910000000", "600000000" });
             Assert.Equal(new string[] { "600000000" }, bd.ObtenerRegistros(3));
@@ -95,8 +98,11 @@ namespace Pruebas
             bd.AddRegistro(clientes, campos, new string[] { "Ana", "600111222" });
             bd.AddRegistro(clientes, campos, new string[] { "Eva", "600333444" });
             int vacia = bd.CrearRegistro("Vacia", campos);
-            // Dos campos con el mismo nombre: CREATE TABLE falla y queda solo la fila de registros.
-            Assert.Equal(3, bd.CrearRegistro("Rota", new string[] { "movil", "Movil" }));
+            // Una fila de registros sin su tabla queda fuera.
+            OdbcConnection otra = new OdbcConnection("Driver={Microsoft Access Driver (*.mdb)};Dbq=" + archivo);
+            otra.Open();
+            new OdbcCommand("INSERT INTO registros (Id, Registro) VALUES (9, 'Rota')", otra).ExecuteNonQuery();
+            otra.Close();
 
             grupo[] grupos = bd.ObtenerGrupos();
             Assert.Equal(new int[] { clientes, vacia }, grupos.Select(g => g.getId()));

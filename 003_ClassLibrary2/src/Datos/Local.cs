@@ -105,14 +105,20 @@ namespace Datos
             }
             catch (Exception ex)
             {
-                // If the max query fails, the method returns 0. If only CREATE TABLE fails, the
-                // registros row stays and the new Id is still returned. ObtenerGrupos then skips
-                // that list because its count query fails.
+                // On any failure the method returns 0. If the insert or CREATE TABLE fails, the
+                // registros row of the new Id is deleted, so no list is left without its table.
                 Console.WriteLine(ex.Message);
                 string error = ex.Message + " - " + connection.DataSource;
                 StreamWriter sw = new StreamWriter("error_log.txt", true);
                 sw.WriteLine(error);
                 sw.Close();
+                if (id > 0)
+                {
+                    OdbcCommand borrar = new OdbcCommand("DELETE FROM registros WHERE Id = ?", connection);
+                    borrar.Parameters.AddWithValue("@id", id);
+                    borrar.ExecuteNonQuery();
+                    id = 0;
+                }
             }
             return id;
         }

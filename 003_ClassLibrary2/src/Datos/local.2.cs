@@ -78,8 +78,16 @@ namespace Datos
                 StreamWriter f = new StreamWriter("error_log.txt", true);
                 f.WriteLine(t);
                 f.Close();
+                // A later failure deletes the registros row of the new id.
+                if (idTabla > 0)
+                {
+                    OdbcCommand cmdB = new OdbcCommand("DELETE FROM registros WHERE Id = ?", connection);
+                    cmdB.Parameters.AddWithValue("@id", idTabla);
+                    cmdB.ExecuteNonQuery();
+                    idTabla = 0;
+                }
             }
-            // Returns 0 only if the first query fails. A later failure still returns the new id.
+            // Returns 0 if any step fails.
             return idTabla;
         }
 
