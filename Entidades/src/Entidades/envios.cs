@@ -1,5 +1,7 @@
 using System;
-using System.Text;namespace Entidades {
+using System.Text;
+
+namespace Entidades {
     /// <summary>
     /// One send, targeting the group whose id is stored in grupo. Title, message and date are
     /// public fields as well as accessors, so either path can change them.

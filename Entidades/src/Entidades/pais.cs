@@ -1,5 +1,7 @@
 using System;
-using System.Text;namespace Entidades {
+using System.Text;
+
+namespace Entidades {
     /// <summary>
     /// Country entry pairing a code with a display name.
     /// </summary>

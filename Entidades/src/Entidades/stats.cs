@@ -1,4 +1,6 @@
-using System.Text;namespace Entidades {
+using System.Text;
+
+namespace Entidades {
     /// <summary>
     /// Plain holder for two totals; both start at zero and no setter checks for negative values.
     /// </summary>

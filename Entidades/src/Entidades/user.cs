@@ -1,5 +1,7 @@
 using System;
-using System.Text;namespace Entidades {
+using System.Text;
+
+namespace Entidades {
     /// <summary>
     /// Account built from id, email and clave; every other contact field stays null until its
     /// setter is called, and credits start at zero.
