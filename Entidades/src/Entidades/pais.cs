@@ -7,11 +7,11 @@ namespace Entidades {
     /// </summary>
     public class pais {
         private String code;
-        private String paise;
+        private String nombre;
         
         public pais(String code,String pais) {
             this.code = code;
-            this.paise = pais;
+            this.nombre = pais;
         }
 
         public String getId() {
@@ -19,7 +19,7 @@ namespace Entidades {
         }
 
         public String getPais() {
-            return this.paise;
+            return this.nombre;
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Entidades {
         /// the code.
         /// </summary>
         override public String ToString() {
-            return paise;
+            return nombre;
         }
     }
 }
