@@ -15,13 +15,13 @@ namespace Gestion
             _prefijo    = prefijo;
             _remite     = remite;
             _usuario    = usuario;
- 	        _sms        = sms;
+            _sms        = sms;
             _tipo       = tipo;
             _ahora      = ahora;
             _fechaenvio = fechaenvio;
         }
-         private string _remite= "";
- 	     private int _tipo=1;
-         private int _ahora=1;
+        private string _remite= "";
+        private int _tipo=1;
+        private int _ahora=1;
     }
 }
