@@ -155,8 +155,7 @@ namespace Datos
                 try
                 {
                     OdbcCommand cmdT = connection.CreateCommand();
-                    string comandotext1 = "SELECT Count(Id) FROM a" + idRegistro + ";";
-                    cmdT.CommandText = comandotext1;
+                    cmdT.CommandText = "SELECT Count(Id) FROM a" + idRegistro + ";";
                     int countT = int.Parse(cmdT.ExecuteScalar().ToString());
 
                     registros.Add(new grupo(idRegistro, nombreRegistro, countT, true));
